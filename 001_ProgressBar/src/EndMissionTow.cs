@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class EndMissionTow : MonoBehaviour {
+	public TowingMission myMission;
+	void OnTriggerEnter (Collider check) {
+		// Only colliders on layer 8 finish the mission; anything else entering the zone is
+		// ignored.
+		if(check.gameObject.layer == 8){
+			myMission.missionOK();
+		}
+	}
+}

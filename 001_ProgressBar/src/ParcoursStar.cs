@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// One collectible star, given to the ParcoursMain on its parent.
+/// </summary>
+public class ParcoursStar : MonoBehaviour {
+
+	private  ParcoursMain myWaterLand;
+	public bool already;
+	
+	// Use this for initialization
+	void Start () {
+		myWaterLand = (ParcoursMain)transform.parent.GetComponent(typeof(ParcoursMain));	
+	}
+	
+
+	void OnTriggerEnter (Collider check)
+	{
+		// already stops a second trigger in the same frame from counting the star twice.
+		if(check.gameObject.layer == 8  & ! already){
+			myWaterLand.getStar();
+		 	already = true;
+			gameObject.SetActive(false);
+
+			
+		}
+	}	
+}

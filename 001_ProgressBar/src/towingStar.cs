@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class towingStar : MonoBehaviour {
+	public TowingMission myMission;
+	public bool isDone = false;
+	void OnTriggerEnter(Collider check)
+	{
+
+	// isDone keeps the star from counting twice if the object is enabled again.
+	if(check.gameObject.layer == 8 && !isDone)
+	{
+			myMission.addStar();
+			isDone = true;
+		gameObject.SetActive(false);
+	}
+
+	}		 
+}
