@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Each check links to the next through nextId. minDistanceOK defaults to 10.
 /// </summary>
-public class ManCheck : MonoBehaviour {
+public class AIChecks : MonoBehaviour {
 
-	public ManCheck nextId;
+	public AIChecks nextId;
 	public float minDistanceOK = 10;
 }

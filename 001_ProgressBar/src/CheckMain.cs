@@ -224,6 +224,7 @@ public class CheckMain : MonoBehaviour
 				}	
 
 			}
+			manageMission.WinMission();
 		}
 	}
 }

@@ -59,6 +59,7 @@ public class ManBrain : MonoBehaviour {
 		myParam2Point = new Param2Point();
 
 		myHeli = GameObject.Find("Player").transform;
+		ladderCheck = myHeli;
 		nbRandom = 1;
 		audio.volume = 0.7f;
 	}
@@ -272,6 +273,10 @@ public class ManBrain : MonoBehaviour {
 	}
 	private void TellManDeath()
 	{
+		Write myWrite = (Write)GameObject.Find("Main Camera").GetComponent(typeof(Write));
+		myWrite.hasFailedExplication = true;
+		myWrite.failedExplication = "The hiker is dead";
+		GameObject.Find("Missions").GetComponent<ManageMission>().LostMission();
 	}
 	void OnTriggerEnter(Collider check)
 	{

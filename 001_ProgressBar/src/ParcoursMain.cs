@@ -6,12 +6,14 @@ using UnityEngine;
 public class ParcoursMain : MonoBehaviour
 {
 	private Write myWrite;
+	private ManageMission manageMission;
 	public GameObject ActiveThisone;
 	public Transform Airplane;
 	
 	private void Awake ()
 	{
 		myWrite = (Write)GameObject.Find("Main Camera").GetComponent(typeof(Write));
+		manageMission = GameObject.Find("Missions").GetComponent<ManageMission>();
 		if(ActiveThisone)ActiveThisone.SetActive(true);
 	}
 	
@@ -31,6 +33,7 @@ public class ParcoursMain : MonoBehaviour
 		else Config.winNbStar = 1;
 		
 		Config.winScore = Config.currentScore.ToString();
+		manageMission.WinMission();
 	}
 
 	public void getStar ()

@@ -6,11 +6,13 @@ using UnityEngine;
 public class ParkingMain : MonoBehaviour
 {
 	private Write myWrite;
+	private ManageMission manageMission;
     private CarPhysics myPlayer;
 	
 	private void Awake ()
     {
 		myWrite = (Write)GameObject.Find("Main Camera").GetComponent(typeof(Write));
+		manageMission = GameObject.Find("Missions").GetComponent<ManageMission>();
 
 	}
 	
@@ -30,6 +32,7 @@ public class ParkingMain : MonoBehaviour
 		else Config.winNbStar = 1;
 		
 		Config.winScore = Config.currentScore.ToString();
+		manageMission.WinMission();
 	}
 
 	public void getStar ()

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EndMissionParking : MonoBehaviour {
+	public ParkingMain myMission;
+	
+	void OnTriggerEnter (Collider check) {
+		if(check.gameObject.layer == 8 && Config.Step == 1){
+			myMission.MissionOK();
+		}
+	}
+}
