@@ -11,7 +11,7 @@ public class GyroManage : MonoBehaviour {
 	public void SetForceGyro(bool on){
 		isOn = on;
 		lights.SetActive(on);
-		if(on) audio.Play();
+		if(on) audio.Play(); else audio.Stop();
 	}
 
 	public bool SetGyro(){
