@@ -159,7 +159,7 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = ~(1 << IgnoreRaycastLayer);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) => Raycast(origin, direction, out hit, float.PositiveInfinity, DefaultRaycastLayers);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) => Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers);
-		/// <summary>Nearest active box collider along the ray within maxDistance, on a layer of the mask.</summary>
+		/// <summary>Nearest active box collider along the ray within maxDistance, on a layer of the mask; as Unity, not one the ray starts inside.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
 		{
 			hit = default;
@@ -184,7 +184,7 @@ namespace UnityEngine
 					tmax = Math.Min(tmax, t2);
 					miss = tmin > tmax;
 				}
-				if (miss || tmin > best) continue;
+				if (miss || axis < 0 || tmin > best) continue;
 				best = tmin;
 				Vector3 n = Vector3.zero;
 				if (axis >= 0) n[axis] = -Math.Sign(d[axis]);
