@@ -66,6 +66,9 @@ public class FlowTests
 		Assert.Equal((true, "You need a pickup for this mission , go to garage ?", 1, 0), (g.activeSelf, GameScene.Hud.limitText, Config.Step, Config.MissionStep));
 		Host.Run(4.1f);
 		Assert.False(g.activeSelf || GameScene.Hud.limitShown);
+		GameScene.Drive(Marker(5));
+		g.GetComponent<garageProposition>().close();
+		Assert.False(g.activeSelf || GameScene.Hud.limitShown);
 	}
 
 	// J5: win, lose, retry, end, abort

@@ -20,7 +20,7 @@ public static class Play
 			foreach (System.Type t in new[] { typeof(Config), typeof(GoogleAnalytics) }.SelectMany(a => a.Assembly.GetTypes()))
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 					if (!f.IsLiteral && !f.IsInitOnly && !t.ContainsGenericParameters)
-						first[f] = f.GetValue(null) is System.Collections.IList l ? null : f.GetValue(null);
+						first[f] = f.GetValue(null) is System.Collections.IList ? null : f.GetValue(null);
 		foreach (var pair in first) pair.Key.SetValue(null, pair.Value);
 		GoogleAnalytics.Events = new List<string>();
 		Host.Clear();
