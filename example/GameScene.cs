@@ -159,8 +159,9 @@ public static class GameScene
 		order.Add(garageButton);
 		GameObject garageMessage = Obj("GarageMessage");
 		GameObject proposition = Obj("GarageProposition");
-		order.Add(Obj("GarageAnalytics"));
-		order[order.Count - 1].AddComponent<GarageAnalytics>();
+		GameObject garageAnalytics = Obj("GarageAnalytics");
+		garageAnalytics.AddComponent<GarageAnalytics>();
+		order.Add(garageAnalytics);
 
 		GameObject missions = Obj("Missions");
 		missions.AddComponent<AudioSource>();

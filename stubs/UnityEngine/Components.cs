@@ -19,7 +19,6 @@ namespace UnityEngine
 			textureScales = new Dictionary<string, Vector2>(source.textureScales);
 		}
 		public void SetTextureScale(string property, Vector2 scale) => textureScales[property] = scale;
-		public Vector2 GetTextureScale(string property) => textureScales.TryGetValue(property, out Vector2 v) ? v : new Vector2(1, 1);
 	}
 
 	public class Renderer : Component
@@ -36,16 +35,12 @@ namespace UnityEngine
 	public class FlareLayer : Behaviour { }
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
 		public static Camera main => Scene.LiveComponents().OfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
 	}
 
-	public class AudioClip : Object { }
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake;
+		public float volume = 1;
 		public bool isPlaying;
 		public int playCount;
 		public void Play() { playCount++; isPlaying = true; }
@@ -86,7 +81,6 @@ namespace UnityEngine
 	/// <summary>Legacy particle emitter: its settings, and Emit counts the particles it would show.</summary>
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true;
 		public float minSize, maxSize, minEnergy, maxEnergy, minEmission, maxEmission, emitterVelocityScale, angularVelocity, rndAngularVelocity;
 		public Vector3 worldVelocity, localVelocity, rndVelocity;
 		public bool rndRotation;
@@ -101,8 +95,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic;
 		public Vector3 GetPointVelocity(Vector3 worldPoint) => velocity + Vector3.Cross(angularVelocity, worldPoint - transform.position);
 	}
 
@@ -117,21 +109,19 @@ namespace UnityEngine
 		}
 	}
 	public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
-	public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
 
 	public struct JointSpring { public float spring, damper, targetPosition; }
 	public struct WheelHit
 	{
 		public Collider collider;
-		public Vector3 point, normal, forwardDir, sidewaysDir;
+		public Vector3 point, normal;
 		public float force, forwardSlip, sidewaysSlip;
 	}
 	public class WheelCollider : Collider
 	{
-		public float radius = 0.5f, suspensionDistance = 0.3f, rpm, motorTorque, brakeTorque, steerAngle, mass = 20;
+		public float radius = 0.5f, suspensionDistance = 0.3f, rpm;
 		public JointSpring suspensionSpring = new JointSpring { spring = 35000, damper = 4500, targetPosition = 0.5f };
 		internal WheelHit? ground;
-		public bool isGrounded => ground.HasValue;
 		public bool GetGroundHit(out WheelHit hit) { hit = ground ?? default; return ground.HasValue; }
 	}
 
@@ -140,7 +130,6 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform => collider ? collider.transform : null;
 	}
 	public struct ContactPoint { public Vector3 point, normal; public Collider thisCollider, otherCollider; }
 	public class Collision
@@ -149,8 +138,6 @@ namespace UnityEngine
 		public Collider collider;
 		public ContactPoint[] contacts;
 		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
-		public Rigidbody rigidbody => collider.attachedRigidbody;
 	}
 
 	public static class Physics

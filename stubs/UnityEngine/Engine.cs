@@ -11,7 +11,6 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; } = 0.02f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount { get; internal set; }
 	}
 
 	public static class PlayerPrefs
@@ -19,21 +18,16 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		public static void SetInt(string key, int v) => values[key] = v;
 		public static void SetFloat(string key, float v) => values[key] = v;
-		public static void SetString(string key, string v) => values[key] = v;
 		public static int GetInt(string key, int def = 0) => values.TryGetValue(key, out object v) && v is int i ? i : def;
 		public static float GetFloat(string key, float def = 0) => values.TryGetValue(key, out object v) && v is float f ? f : def;
-		public static string GetString(string key, string def = "") => values.TryGetValue(key, out object v) && v is string s ? s : def;
 		public static bool HasKey(string key) => values.ContainsKey(key);
-		public static void DeleteKey(string key) => values.Remove(key);
 		public static void DeleteAll() => values.Clear();
-		public static void Save() { }
 	}
 
 	public static class Resources
 	{
 		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 		public static Object Load(string path) => assets.TryGetValue(path, out Object o) ? o : null;
-		public static T Load<T>(string path) where T : Object => Load(path) as T;
 	}
 
 	public static class Input
@@ -41,7 +35,6 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static readonly HashSet<string> held = new HashSet<string>(), pressed = new HashSet<string>();
 		public static float GetAxis(string name) => axes.TryGetValue(name, out float v) ? v : 0f;
-		public static float GetAxisRaw(string name) => GetAxis(name);
 		public static bool GetButton(string name) => held.Contains(name);
 		public static bool GetButtonDown(string name) => pressed.Contains(name);
 		internal static void EndFrame() => pressed.Clear();
@@ -50,11 +43,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.WriteLine(message);
-		public static void LogWarning(object message) => Console.WriteLine(message);
-		public static void LogError(object message) => Console.Error.WriteLine(message);
 		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d) { }
 	}
 
 	public static class Gizmos
@@ -64,7 +53,6 @@ namespace UnityEngine
 		public static void DrawCube(Vector3 c, Vector3 s) { }
 		public static void DrawWireCube(Vector3 c, Vector3 s) { }
 		public static void DrawSphere(Vector3 c, float r) { }
-		public static void DrawWireSphere(Vector3 c, float r) { }
 	}
 
 	public static class Screen
@@ -74,12 +62,11 @@ namespace UnityEngine
 		public static float dpi { get; internal set; } = 96;
 		public static int sleepTimeout { get; set; }
 	}
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 	public static class QualitySettings
 	{
 		public static int level { get; private set; }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = index;
-		public static int GetQualityLevel() => level;
 	}
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 	public static class Application
@@ -90,9 +77,6 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static bool fog { get; set; }
-		public static Color fogColor { get; set; }
-		public static float fogDensity { get; set; }
-		public static Color ambientLight { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }

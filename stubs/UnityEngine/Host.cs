@@ -61,7 +61,6 @@ namespace UnityEngine
 			Scene.Clear();
 			Time.time = 0;
 			Time.deltaTime = 0.02f;
-			Time.frameCount = 0;
 			PlayerPrefs.DeleteAll();
 			Resources.assets.Clear();
 			Input.axes.Clear();

@@ -29,9 +29,7 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object o) { }
 		public static Object Instantiate(Object original) => Scene.Instantiate(original, null, Quaternion.identity);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Scene.Instantiate(original, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 		public static Object FindObjectOfType(Type type) => Scene.LiveComponents().FirstOrDefault(type.IsInstanceOfType);
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 	}
 
 	public sealed class GameObject : Object
@@ -81,7 +79,6 @@ namespace UnityEngine
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
-		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 		public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
 		public bool CompareTag(string t) => tag == t;
@@ -119,13 +116,9 @@ namespace UnityEngine
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Renderer renderer => GetComponent<Renderer>();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
-		public Collider collider => GetComponent<Collider>();
-		public Light light => GetComponent<Light>();
-		public Camera camera => GetComponent<Camera>();
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public Component GetComponent(Type type) => go.GetComponent(type);
 		public Component GetComponent(string type) => go.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 		public Component GetComponentInChildren(Type type) => (Component)GetComponentsInChildren<Component>().FirstOrDefault(type.IsInstanceOfType);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -158,16 +151,12 @@ namespace UnityEngine
 				if (awoken && go != null && go.live) Scene.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled => on && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string method, float time) => Scene.invokes.Add(new Scene.Pending { target = this, method = method, due = Time.time + time });
 		public void CancelInvoke() => Scene.invokes.RemoveAll(p => p.target == (object)this);
-		public void CancelInvoke(string method) => Scene.invokes.RemoveAll(p => p.target == (object)this && p.method == method);
-		public bool IsInvoking(string method) => Scene.invokes.Any(p => p.target == (object)this && p.method == method);
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class ScriptableObject : Object { }

@@ -113,7 +113,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = dt;
 			Time.time += dt;
-			Time.frameCount++;
 			foreach (Component c in LiveComponents())
 				if (c is Behaviour b && b.enabled && !b.started && b.awoken && !b.destroyed && b.go.live) { b.started = true; Call(b, "Start"); }
 			Run("Update");
