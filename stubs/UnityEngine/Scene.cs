@@ -179,7 +179,7 @@ namespace UnityEngine
 			if (from is Behaviour fb) ((Behaviour)to).enabled = fb.enabled;
 			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (engine || f.IsPublic && !f.IsNotSerialized || f.IsDefined(typeof(SerializeField)))
+					if (engine || f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute)) || f.IsDefined(typeof(SerializeField)))
 						f.SetValue(to, Remap(f.GetValue(from), map));
 		}
 		static object Remap(object v, Dictionary<object, object> map)
