@@ -64,9 +64,9 @@ public class ChaseTests
 		Assert.Equal(3, PlayerPrefs.GetInt("mission_2"));
 	}
 
-	// J12: mission 21 (traffic light): no flash, siren at 2 s; the car's route ends the chase; stars by time
+	// J12: mission 21 (traffic light): no flash, siren at 2 s; the car escaping at its route's end fails; stars by time
 	[Fact]
-	public void TrafficLightEndsWhenTheRouteEnds()
+	public void TrafficLightFailsWhenTheCarEscapes()
 	{
 		var m = Launch(21, true);
 		var g = Player.GetComponent<GyroManage>();
@@ -79,14 +79,22 @@ public class ChaseTests
 		Host.Run(0.1f);
 		Assert.True(m.myAICar.inOUT);
 		Assert.Equal(1, m.myAICar.GetComponent<CarControl>().brakeInput);
-		Assert.True(Won.activeSelf);
-		Assert.Equal(1, Config.winNbStar);
-		Click("onClickRetryMission");
-		Host.Frame();
-		Click("onClickLaunchMission");
-		m = GameObject.Find("Chase").GetComponent<RadarMain>();
-		m.myAICar.transform.position = m.myAICar.firstCheck.transform.position;
-		Host.Run(0.1f);
-		Assert.Equal(2, Config.winNbStar);
+		var lost = GameObject.Find("LostBox").GetComponent<LostGui>();
+		Assert.False(Won.activeSelf);
+		Assert.True(lost.box.activeSelf);
+		Assert.Equal("Criminal got away!", lost.reasonText.text);
+		// the star collected but the arrest after star2 (1 s): 1 star; an arrest within it without the star: 2
+		foreach (int stars in new[] { 1, 2 })
+		{
+			Click(stars == 1 ? "onClickLostEndRetry" : "onClickRetryMission");
+			Host.Frame();
+			Click("onClickLaunchMission");
+			m = GameObject.Find("Chase").GetComponent<RadarMain>();
+			Host.Frame();
+			if (stars == 1) Drive(m.transform.Find("Star"));
+			else m.TimeToArrest = 0.5f;
+			while (!Won.activeSelf) { Host.Collide(Player.GetComponent<Collider>(), m.myAICar.GetComponentInChildren<Collider>(), Vector3.zero, true); Host.Frame(); }
+			Assert.Equal(stars, Config.winNbStar);
+		}
 	}
 }

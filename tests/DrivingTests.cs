@@ -84,6 +84,11 @@ public class DrivingTests
 			GameScene.Click("onClickLostEndRetry");
 			Assert.False(lost.box.activeSelf);
 		}
+		// abort in free roam before any mission was entered: respawned, driving again
+		Host.Trigger(water, c);
+		GameScene.Click("onClickLostEndAbort");
+		Assert.False(lost.box.activeSelf);
+		Assert.Equal(Config.STEP_PLAYING_MISSION, Config.Step);
 		top.layer = 0;
 		Host.Trigger(water, c);
 		top.layer = 8;

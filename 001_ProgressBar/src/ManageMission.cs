@@ -93,7 +93,6 @@ public class ManageMission : MonoBehaviour {
 			int currentMissionPos = Utils.MissionGetPosFromId(currentMissionStart.ID);
 			Config.currentMISSION = Config.AllMissions[currentMissionPos];
 			Config.nbMission = currentMissionStart.nbMission;
-			SetupMission(true);
 	
 			if(DirectWin){
 				Invoke("WinMission",5);
@@ -235,8 +234,6 @@ public class ManageMission : MonoBehaviour {
 	}
 	
 	private void LaunchLoadingMission(){
-		lastRot = myPlayer.rotation;
-		lastPos = myPlayer.position;
 		myLoadingMissionGui.showLoadingMission(true,0);
 		myWrite.Clear();
 	}
@@ -271,10 +268,12 @@ public class ManageMission : MonoBehaviour {
 	}
 	
 	public void onClickAbortMission(){
-		GoogleAnalytics.Instance.LogEvent("OnClick", "Abort Mission "+currentMissionStart.ID, "", 0);
+		if(currentMissionStart){
+			GoogleAnalytics.Instance.LogEvent("OnClick", "Abort Mission "+currentMissionStart.ID, "", 0);
 
-		reselectMission = true;
-		prevMission = currentMissionStart.ID;
+			reselectMission = true;
+			prevMission = currentMissionStart.ID;
+		}
 
 		// Abort has three outcomes. During loading the car returns to its last position. During a
 		// started mission it respawns at that mission and the mission is cleared. Otherwise it

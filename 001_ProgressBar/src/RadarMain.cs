@@ -171,7 +171,7 @@ public class RadarMain : MonoBehaviour
 			waitBeforeStart -= Time.deltaTime;
 		
 		//radar escaped
-		if(!isFinnished && myAICar.inOUT ) MissionOK();
+		if(!isFinnished && myAICar.inOUT ) MissionFailed();
 		
 	}
 	
@@ -184,7 +184,7 @@ public class RadarMain : MonoBehaviour
 		isFinnished = true;
 		myAICar.ForceFinnish();
 		//métho pour tout couper, pour pas que le radar bouge encore pendant erte affiche mission GAGNé
-		if(Config.currentScore <= Config.currentMISSION.star2 & starCollected) Config.winNbStar = 3;
+		if(mytime <= Config.currentMISSION.star2 & starCollected) Config.winNbStar = 3;
 		else if (mytime <= Config.currentMISSION.star2 ) Config.winNbStar = 2;
 		else Config.winNbStar = 1;
 
