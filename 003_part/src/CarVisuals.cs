@@ -82,6 +82,7 @@ public class CarVisuals : MonoBehaviour
 	private Skidmarks		m_skidmarks;
 	private ParticleEmitter	m_skidSmoke;
 	private WheelVisualData[]	m_wheelData;
+	private int[]			m_ignoredLayers;
 	private CarWheel		m_WheelFL;
 	private CarWheel		m_WheelFR;
 	private CarWheel		m_WheelRL;
@@ -119,6 +120,7 @@ public class CarVisuals : MonoBehaviour
 		
 		// setup wheel data
 		m_wheelData = new WheelVisualData[4];
+		m_ignoredLayers = new int[ignoredColliders.Length];
 		for(var i=0; i<4; i++)
 		{
 			m_wheelData[i] = new WheelVisualData();
@@ -175,14 +177,17 @@ public class CarVisuals : MonoBehaviour
 		var steerR = m_Car.getSteerR();
 
 		// ignore collision with other colliders
-		foreach (Collider it in ignoredColliders)
-			it.gameObject.layer = 2;
+		for (var i=0; i<ignoredColliders.Length; i++)
+		{
+			m_ignoredLayers[i] = ignoredColliders[i].gameObject.layer;
+			ignoredColliders[i].gameObject.layer = 2;
+		}
 		
 		// the wheel visuals
 		if( !x6 )
 		{
 			// These rays run while ignoredColliders sit on layer 2, Unity's Ignore Raycast layer.
-			// Afterwards they are always set to layer 0, whatever layer they started on.
+			// Afterwards each goes back to the layer it started on.
 			DoWheelPosition(m_WheelFL, MeshFL, steerL, m_wheelData[0], 1);
 			DoWheelPosition(m_WheelFR, MeshFR, steerR, m_wheelData[1], 2);
 			DoWheelPosition(m_WheelRL, MeshRL, 0, m_wheelData[2], 3);
@@ -198,8 +203,8 @@ public class CarVisuals : MonoBehaviour
 		}
 		
 		// include collision with other colliders
-		foreach (Collider it in ignoredColliders)
-			it.gameObject.layer = 0;
+		for (var i=0; i<ignoredColliders.Length; i++)
+			ignoredColliders[i].gameObject.layer = m_ignoredLayers[i];
 		
 		// steering wheel visuals
 		if( SteeringWheel )
