@@ -275,7 +275,7 @@ public class ManageMission : MonoBehaviour {
 			prevMission = currentMissionStart.ID;
 		}
 
-		// Abort has three outcomes. During loading the car returns to its last position. During a
+		// Abort has three outcomes. During loading the car returns to where the mission was entered. During a
 		// started mission it respawns at that mission and the mission is cleared. Otherwise it
 		// goes to the nearest respawn.
 		if(Config.Step == Config.STEP_LOADING_MISSION){
