@@ -69,7 +69,7 @@ public class CargoMission : MonoBehaviour {
 	public void  missionOK (){
 		if(finished==false){
 			// Deliveries only count while Config.Step is 1.
-			if(Config.Step!=1)
+			if(Config.Step!=Config.STEP_PLAYING_MISSION)
 				return;
 			// Stars come from the barrels left: matching star3 gives 3, matching star2 gives 2,
 			// anything else gives 1.

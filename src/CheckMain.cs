@@ -58,7 +58,7 @@ public class CheckMain : MonoBehaviour
 		
 		// Mission types 5 and 37 are the slalom types; only these run the stopwatch and star
 		// scoring below.
-		if(Config.currentMISSION.Type == 5 | Config.currentMISSION.Type == 37 ) isCheckpointMainMission = true;
+		if(Config.currentMISSION.Type == Config.M_SLALOM | Config.currentMISSION.Type == Config.M_SPEED_TRAP ) isCheckpointMainMission = true;
 		myPlayer = GameObject.Find("Player");
         myAircraft = myPlayer.GetComponent<CarPhysics>();
 		manageMission = GameObject.Find("Missions").GetComponent<ManageMission>();
@@ -118,7 +118,7 @@ public class CheckMain : MonoBehaviour
 	{
 
 		//stopwatch chrono
-		if(isCheckpointMainMission & Config.Step == 1 & ! isFinnished){
+		if(isCheckpointMainMission & Config.Step == Config.STEP_PLAYING_MISSION & ! isFinnished){
 			mytime += Time.deltaTime ;
 			Config.winScore = mytime.ToString("F1");
 			if(SpeedTrap)
@@ -160,7 +160,7 @@ public class CheckMain : MonoBehaviour
 	public void validCheckPoint (){
 		
 		// Checkpoint crossings outside step 1 are ignored.
-		if(Config.Step != 1 ) return;
+		if(Config.Step != Config.STEP_PLAYING_MISSION ) return;
 		currentCheck.stopClignote();
 		if (currentCheck.nextCheck != null) 
 		{

@@ -33,10 +33,10 @@ public class CheckWarn : MonoBehaviour
 		// Highlight colour shown while this checkpoint is the active target.
 		colorPerso = new Color(0.0f, 0.29803924f, 1.0f, 0.5686275f);
 		thisRenderer = renderer.material;
-		if(Config.currentMISSION.Type == 5 | Config.currentMISSION.Type == 37 ){
+		if(Config.currentMISSION.Type == Config.M_SLALOM | Config.currentMISSION.Type == Config.M_SPEED_TRAP ){
 			//start slalom mission 
 			myCheckmain = (CheckMain)GameObject.Find("Mission").GetComponent(typeof(CheckMain));	
-		}else if (Config.currentMISSION.Type == 24){
+		}else if (Config.currentMISSION.Type == Config.M_RACE_OPPONENT){
 			//start an race mission
 			myRace = (RaceCheckpoint)transform.parent.GetComponent(typeof(RaceCheckpoint));	
 		}
@@ -88,9 +88,9 @@ public class CheckWarn : MonoBehaviour
 	{
 		//if check point trigger by player
 		if(isActive  & check.gameObject.layer == 8){
-			if(Config.currentMISSION.Type == 5 | Config.currentMISSION.Type == 37 ){
+			if(Config.currentMISSION.Type == Config.M_SLALOM | Config.currentMISSION.Type == Config.M_SPEED_TRAP ){
 				myCheckmain.validCheckPoint();
-			}else if (Config.currentMISSION.Type == 24){
+			}else if (Config.currentMISSION.Type == Config.M_RACE_OPPONENT){
 				myRace.validCheckPoint();
 			}
 		}else if(check.gameObject.layer == 12)//if AI crossing

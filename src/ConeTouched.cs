@@ -16,7 +16,7 @@ public class ConeTouched : MonoBehaviour
 	private void OnCollisionEnter (Collision check)
 	{
 		// Hits outside step 1 are not counted.
-		if(Config.Step != 1 ) return;
+		if(Config.Step != Config.STEP_PLAYING_MISSION ) return;
 		
 		if (check.gameObject.layer == 8) {
 			myCheckmain.TouchCone ();

@@ -4,7 +4,7 @@ public class EndMissionParcours : MonoBehaviour {
 	public ParcoursMain myMission;
 	
 	void OnTriggerEnter (Collider check) {
-		if(check.gameObject.layer == 8 && Config.Step == 1){
+		if(check.gameObject.layer == 8 && Config.Step == Config.STEP_PLAYING_MISSION){
 			myMission.MissionOK();
 		}
 	}

@@ -13,7 +13,7 @@ public class GrassTouched : MonoBehaviour
 	
 	private void OnTriggerEnter (Collider check)
 	{
-		if(Config.Step != 1 ) return;
+		if(Config.Step != Config.STEP_PLAYING_MISSION ) return;
 		
 		if (check.gameObject.layer == 8) {
 			myCheckmain.TouchCone ();

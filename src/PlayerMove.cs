@@ -45,7 +45,7 @@ public class PlayerMove : MonoBehaviour
 
 	public void Forward (float force)
 	{
-		if (Config.Step == 1) {
+		if (Config.Step == Config.STEP_PLAYING_MISSION) {
 			float a = FORWARD_CURVE.Evaluate (Mathf.Abs (force)) * Mathf.Sign (force);
 			
 			// Input against the car's current direction while it is moving faster than 1 brakes
@@ -60,7 +60,7 @@ public class PlayerMove : MonoBehaviour
 			
 			m_CarControl.motorInput = a;
 		} else if (Config.Step == 5 && force != 0f) {
-			Config.Step = 1;
+			Config.Step = Config.STEP_PLAYING_MISSION;
 			isBreaking = false;
 			m_CarControl.brakeInput = breakForce;
 		}
@@ -68,7 +68,7 @@ public class PlayerMove : MonoBehaviour
 	
 	public void Turn (float force)
 	{
-		if(Config.Step != 1 ) return;
+		if(Config.Step != Config.STEP_PLAYING_MISSION ) return;
 		float a ;
 		//(force = steer curve, maxinstence)
 		if (Config.PadMode == 1) {
@@ -83,11 +83,11 @@ public class PlayerMove : MonoBehaviour
 		m_CarControl.steerInput = a;
 	}
 	public void ResetView (bool b){
-		if (Config.Step != 1 & Config.Step != 5) return;
+		if (Config.Step != Config.STEP_PLAYING_MISSION & Config.Step != 5) return;
 		myCameraMove.setResetView (b);
 	}
     public void ShowMap(bool b) {
-        if (Config.Step != 1 & Config.Step != 5) { myMap.wholemapHide(); return; }
+        if (Config.Step != Config.STEP_PLAYING_MISSION & Config.Step != 5) { myMap.wholemapHide(); return; }
         
         if (b)
         {
@@ -100,16 +100,16 @@ public class PlayerMove : MonoBehaviour
     }
 	public void RotateView (float x, float y)
 	{
-		if (Config.Step != 1 & Config.Step != 5)return;
+		if (Config.Step != Config.STEP_PLAYING_MISSION & Config.Step != 5)return;
 		myCameraMove.setRotate (new Vector3 (x, y, 0f));
 	}
 	public void Action (){
-		if (Config.Step != 1 & Config.Step != 5) return;
+		if (Config.Step != Config.STEP_PLAYING_MISSION & Config.Step != 5) return;
 	}
 
 	public void Breaks ()
 	{
-        if (Config.Step != 1 & Config.Step != 5) return;
+        if (Config.Step != Config.STEP_PLAYING_MISSION & Config.Step != 5) return;
         bool gyroActiv = myGyrophare.SetGyro();
 		myGui.RefreshBreakTexture (!gyroActiv);
     }

@@ -34,7 +34,7 @@ public class RaceCheckpoint : MonoBehaviour
 		
 	}
 	void Update (){
-		if(Config.Step != 1) return;
+		if(Config.Step != Config.STEP_PLAYING_MISSION) return;
 		
 		// currentScore is the player's lap index, counted from 0.
 		int currentFind = (int)Config.currentScore ;
@@ -68,7 +68,7 @@ public class RaceCheckpoint : MonoBehaviour
 	
 	public void validCheckPoint (){
 		
-		if(Config.Step != 1 ) return;
+		if(Config.Step != Config.STEP_PLAYING_MISSION ) return;
 		currentCheck.stopClignote();
 		if (currentCheck.nextCheck != null) 
 		{

@@ -15,7 +15,7 @@ public class RadarCollide : MonoBehaviour
 
 	void OnCollisionStay (Collision check)
 	{
-		if(Config.Step != 1 & Config.Step != 5) return;
+		if(Config.Step != Config.STEP_PLAYING_MISSION & Config.Step != 5) return;
 		
 		if (check.gameObject.layer == 8) {
 			myMission.currentlyCollide();		

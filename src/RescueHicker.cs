@@ -44,7 +44,7 @@ public class RescueHicker : MonoBehaviour {
 	
 	public void  missionOK (){
 		if(finished==false){
-			if(Config.Step!=1 || !onBoard)
+			if(Config.Step!=Config.STEP_PLAYING_MISSION || !onBoard)
 				return;
 			hiker.OutCopter();
 			float sc = starsCount;

@@ -38,7 +38,7 @@ public class RescueMain : MonoBehaviour
 	{
 		
 		//stopwatch chrono
-		if(Config.Step == 1 & ! isFinnished){
+		if(Config.Step == Config.STEP_PLAYING_MISSION & ! isFinnished){
 			mytime -= Time.deltaTime ;
 			// The time is clamped to 0 for display. missionFailed does not set isFinnished, so
 			// this can fire again on later frames.

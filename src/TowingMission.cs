@@ -46,7 +46,7 @@ public class TowingMission : MonoBehaviour {
 	
 	public void  missionOK (){
 		if(finished==false){
-			if(Config.Step!=1 || !tied)
+			if(Config.Step!=Config.STEP_PLAYING_MISSION || !tied)
 				return;
 			float sc = starsCount;
 			if(sc == Config.currentMISSION.star3){

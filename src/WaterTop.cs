@@ -10,7 +10,7 @@ public class WaterTop : MonoBehaviour {
 
 	void OnTriggerEnter (Collider check) {
 		// Water contact fails the run only while Config.Step is 1 or 5.
-		if(Config.Step != 1 && Config.Step != 5){
+		if(Config.Step != Config.STEP_PLAYING_MISSION && Config.Step != 5){
 			return;	
 		}
 		
