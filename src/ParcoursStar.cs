@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class ParcoursStar : MonoBehaviour {
 
-	private  ParcoursMain myWaterLand;
+	private  ParcoursMain myMission;
 	public bool already;
 	
 	// Use this for initialization
 	void Start () {
-		myWaterLand = (ParcoursMain)transform.parent.GetComponent(typeof(ParcoursMain));	
+		myMission = (ParcoursMain)transform.parent.GetComponent(typeof(ParcoursMain));	
 	}
 	
 
@@ -18,7 +18,7 @@ public class ParcoursStar : MonoBehaviour {
 	{
 		// already stops a second trigger in the same frame from counting the star twice.
 		if(check.gameObject.layer == 8  & ! already){
-			myWaterLand.getStar();
+			myMission.getStar();
 		 	already = true;
 			gameObject.SetActive(false);
 

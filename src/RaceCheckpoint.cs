@@ -37,21 +37,21 @@ public class RaceCheckpoint : MonoBehaviour
 		if(Config.Step != Config.STEP_PLAYING_MISSION) return;
 		
 		// currentScore is the player's lap index, counted from 0.
-		int currentFind = (int)Config.currentScore ;
+		int currentLap = (int)Config.currentScore ;
 		
 		int AIBehinder = 0;
 		float playerDist = Vector2.Distance(new Vector2(myPlayer.position.x,myPlayer.position.z) , new Vector2(currentCheck.transform.position.x,currentCheck.transform.position.z)) ;
 		
 		
-		bool OldPlayerLast = true;
+		bool playerLast = true;
 		foreach(AIMain myAi in AIcars){
 			
 			// If every computer car has finished, the player is last and the race is lost.
-			if(!myAi.isGoal)OldPlayerLast = false;
+			if(!myAi.isGoal)playerLast = false;
 			//if not has already been touched this tour
-			if( ! currentCheck.AIPassCheckByTour[ currentFind ].listAiCar.Contains(myAi) ){
+			if( ! currentCheck.AIPassCheckByTour[ currentLap ].listAiCar.Contains(myAi) ){
 				//if it the first to pass currentcheck, the checking AIBehinder as to be substracted
-				if( currentCheck.previousCheck != null && ! currentCheck.previousCheck.AIPassCheckByTour[currentFind].listAiCar.Contains(myAi) ) continue;
+				if( currentCheck.previousCheck != null && ! currentCheck.previousCheck.AIPassCheckByTour[currentLap].listAiCar.Contains(myAi) ) continue;
 				
 				float ai_dist = Vector2.Distance(new Vector2(myAi.transform.position.x,myAi.transform.position.z)  , new Vector2(currentCheck.transform.position.x,currentCheck.transform.position.z));
 				
@@ -60,9 +60,9 @@ public class RaceCheckpoint : MonoBehaviour
 		}
 		// Position = cars already past the current checkpoint + cars nearer to it + 1, e.g. 2 past
 		// and 1 nearer makes the player 4th.
-		Config.currentScore2 = currentCheck.AIPassCheckByTour[currentFind].listAiCar.Count + AIBehinder + 1;
+		Config.currentScore2 = currentCheck.AIPassCheckByTour[currentLap].listAiCar.Count + AIBehinder + 1;
 		
-		if(OldPlayerLast) missionFailed();
+		if(playerLast) missionFailed();
 	
 	}
 	

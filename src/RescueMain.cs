@@ -48,14 +48,14 @@ public class RescueMain : MonoBehaviour
 			}
 			Config.winScore = mytime.ToString("F1");
 			//met a jour la barre de chargeemnt
-			float playerdistBis = Vector2.Distance(new Vector2(this.Beacon.position.x , this.Beacon.position.z),
+			float playerDist = Vector2.Distance(new Vector2(this.Beacon.position.x , this.Beacon.position.z),
 			                                       new Vector2(myPlayer.transform.position.x , myPlayer.transform.position.z));
 			// Distance to the beacon, scaled by 1.8, feeds the progress display.
-			Config.currentScore =  Mathf.RoundToInt( playerdistBis / 1.8f  );
+			Config.currentScore =  Mathf.RoundToInt( playerDist / 1.8f  );
 			
 			
 			//Victory
-			if( myPlayer.Speed < 10 && playerdistBis < 30 ){
+			if( myPlayer.Speed < 10 && playerDist < 30 ){
 				
 				missionOK();
 			}					
