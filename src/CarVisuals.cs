@@ -526,9 +526,9 @@ public class CarVisuals : MonoBehaviour
 						m_skidSmoke.Emit(
 							Vector3.Lerp(wheelData.skidSmokePos, position, factor) + dir,
 							velocity + rndVelocity,
-							size * 1f,
+							size,
 							energy * smokeSkidValue,
-							new Color(1f, 1f, 1f, 1f),
+							Color.white,
 							emitRotation,
 							rotation
 						);

@@ -95,8 +95,7 @@ public class CheckWarn : MonoBehaviour
 			}
 		}else if(check.gameObject.layer == 12)//if AI crossing
 		{
-			AIMain currentAI;
-			currentAI = (AIMain)check.transform.parent.parent.GetComponent<AIMain>();
+			AIMain currentAI = check.transform.parent.parent.GetComponent<AIMain>();
 			
 			// A negative nbTour means the car is not yet on a counted lap, so it is not recorded.
 			if(currentAI.nbTour >= 0) AIPassCheckByTour[currentAI.nbTour].listAiCar.Add(currentAI);

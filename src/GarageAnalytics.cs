@@ -50,15 +50,14 @@ public class GarageAnalytics : MonoBehaviour {
 	public static void buyCarAfterMessage(int numberCar)
 	{
 	
-		int nugar = 0;
 		// numberCar is zero-based and is logged one-based, so index 0 logs as Number 1.
-		nugar = numberCar+1;
+		int carNumber = numberCar+1;
 
 		// stepAction numbers the events 1, 2, 3 and so on. The buy, IAP and colour methods share
 		// this one counter.
 		stepAction++;
-		GoogleAnalytics.Instance.LogEvent("Action After Garage Message", "Action Number Step" + stepAction , " Buy a new car for Stars Number " + nugar , 0);
-		Debug.Log("Action After Garage Message Action Number Step "+stepAction+" Buy a new car Number "+ nugar );
+		GoogleAnalytics.Instance.LogEvent("Action After Garage Message", "Action Number Step" + stepAction , " Buy a new car for Stars Number " + carNumber , 0);
+		Debug.Log("Action After Garage Message Action Number Step "+stepAction+" Buy a new car Number "+ carNumber );
 
 	
 
@@ -69,13 +68,12 @@ public class GarageAnalytics : MonoBehaviour {
 	public static void buyCarAfterMessageIAP(int numberCar)
 	{
 		
-		int nugar = 0;
-		nugar = numberCar+1;
+		int carNumber = numberCar+1;
 		
 		stepAction++;
 		
-		GoogleAnalytics.Instance.LogEvent("Action After Garage Message", "Action Number Step" + stepAction , " Buy a new car for IAP Number " + nugar , 0);
-		Debug.Log("Action After Garage Message Action Number Step "+stepAction+" Buy a new car Number "+ nugar );
+		GoogleAnalytics.Instance.LogEvent("Action After Garage Message", "Action Number Step" + stepAction , " Buy a new car for IAP Number " + carNumber , 0);
+		Debug.Log("Action After Garage Message Action Number Step "+stepAction+" Buy a new car Number "+ carNumber );
 		
 		
 	}
@@ -83,14 +81,13 @@ public class GarageAnalytics : MonoBehaviour {
 	
 	public static void ChangeColorAfterMessage(int numberCar)
 	{
-		int nugar = 0;
-		nugar = numberCar+1;
+		int carNumber = numberCar+1;
 		
 		stepAction++;
 
-		GoogleAnalytics.Instance.LogEvent("Action After Garage Message", "Action Number Step" + stepAction , " Change Color Car Number " + nugar , 0);
+		GoogleAnalytics.Instance.LogEvent("Action After Garage Message", "Action Number Step" + stepAction , " Change Color Car Number " + carNumber , 0);
 
-		Debug.Log("Action After Garage Message Action Number Step "+stepAction+" Change Color Car Number "+ nugar );
+		Debug.Log("Action After Garage Message Action Number Step "+stepAction+" Change Color Car Number "+ carNumber );
 		
 		
 	}

@@ -263,9 +263,7 @@ public static class InitMissions{
 		oneMission1.introCam1 = "Chase and stop the car";
 		oneMission1.introCam2 = "Using force if needed";    
 		oneMission1.introCam3 = "Good Luck!";
-		// Config.SB_NONE is used as an opt1 value here, so this entry depends on whatever number
-		// that constant holds.
-		oneMission1.opt1 = Config.SB_NONE;    //1=VIP?
+		oneMission1.opt1 = 0;    //1=VIP?
 		
 		Config.AllMissions.Add(oneMission1);
 
@@ -430,7 +428,7 @@ public static class InitMissions{
 		
 		oneMission1.starmsg = "Time";
 		oneMission1.starunite = "sec"; // undefined or ""
-		oneMission1.opt1 = Config.SB_NONE;    //0=SLALOM
+		oneMission1.opt1 = 0;    //0=SLALOM
 		oneMission1.line1 = "Time Trial";
 		oneMission1.line2 = "Finish the Slalom";
 		oneMission1.introCam1 = "Finish the course";

@@ -69,7 +69,7 @@ public class ManBrain : MonoBehaviour {
 		stepAnim = 2;
 		// With this object's own collider gone, it no longer raises OnTriggerEnter, so Death
 		// cannot start once boarding has begun.
-		Destroy(GetComponent<Collider>()as Collider);
+		Destroy(GetComponent<Collider>());
 		myAnim.CrossFade("walking",0.1f);
 		myAnim.speed = coefSpeedWalk;
 		currentSpeedMove = 0;
@@ -193,8 +193,7 @@ public class ManBrain : MonoBehaviour {
 			break;
 		// LAST ROTATION
 		case 22:
-			bool correctPosition = movePositonCorrect();
-			if(correctPosition)
+			if(movePositonCorrect())
 			{
 				stepAnim = 3;
 				countTime =0;
@@ -240,8 +239,7 @@ public class ManBrain : MonoBehaviour {
 	private float moveGo(Vector3 goal)
 	{
 		myParam2Point.calculParam(thisTransform.position, goal,thisTransform.eulerAngles.y);
-		float calculate = myParam2Point.distanceXZ*0.5f;
-		float speedMove = Mathf.Clamp(calculate,0.6f,1.0f);
+		float speedMove = Mathf.Clamp(myParam2Point.distanceXZ*0.5f,0.6f,1.0f);
 		
 		// TURN
 		float speedTurn = Mathf.Clamp(myParam2Point.angleXZ/35.0f,-1,1);

@@ -71,7 +71,7 @@ public class ManageMission : MonoBehaviour {
 		myMap = GameObject.Find("MapButton").GetComponent<MapGui>();
 		// All StartMission children. SpawnCar searches them for the nearest respawn point, and
 		// ActiveAllMissions shows or hides them.
-		allMission = GetComponentsInChildren<StartMission>() as StartMission[];
+		allMission = GetComponentsInChildren<StartMission>();
 		myPlayer = GameObject.Find("Player").transform;
 		playerMove = myPlayer.GetComponent(typeof(PlayerMove)) as PlayerMove;
 		myLoadingMissionGui = GameObject.Find("LoadingMissionBox").GetComponent<LoadingMissionGui>();
@@ -82,7 +82,7 @@ public class ManageMission : MonoBehaviour {
 		myCarControl = myPlayer.GetComponent<CarControl>();
 		starsMain = GameObject.Find("MainStars").GetComponent<StarsMain>();
 
-		myGyro = (GyroManage)myPlayer.GetComponent<GyroManage>();
+		myGyro = myPlayer.GetComponent<GyroManage>();
 		myCam = GameObject.Find("Main Camera").GetComponent(typeof(CameraMove)) as CameraMove;
 
 
@@ -159,9 +159,7 @@ public class ManageMission : MonoBehaviour {
 		for(int i=0;i<Config.AllMissions.Count;i++){
 
 			// Missions never played read as 0 stars.
-			int mis = PlayerPrefs.GetInt("mission_"+Config.AllMissions[i].Id.ToString(), 0);
-
-			tabStar[i] = mis;
+			tabStar[i] = PlayerPrefs.GetInt("mission_"+Config.AllMissions[i].Id.ToString(), 0);
 		}
 	}
 

@@ -25,8 +25,8 @@ public class StartUp : MonoBehaviour {
 
 			
 			// On teste si l'écran du device est une tablette ou pas grâce à la résolution et la DPI
-			int MinWDevice = Mathf.Max(Screen.width, Screen.height);
-			int MaxWDevice = Mathf.Min(Screen.width, Screen.height);
+			int deviceWidth = Mathf.Max(Screen.width, Screen.height);
+			int deviceHeight = Mathf.Min(Screen.width, Screen.height);
 			
 			if(Application.platform == RuntimePlatform.WindowsEditor){
 				Config.screenDPI = 149f;
@@ -36,16 +36,16 @@ public class StartUp : MonoBehaviour {
 			
 			// The DPI check prevents dividing by zero, which would give Infinity and mark every
 			// large screen a tablet. Example: 1920 / 149 ≈ 12.9 inches, above 5.5, so Tablette.
-			if(MinWDevice >= 1280 && Config.screenDPI != 0f){
+			if(deviceWidth >= 1280 && Config.screenDPI != 0f){
 				// 108 pour le Galaxy Tab 2 <===> 149 pour pour la TAB-S 3
 				// 135 pour le Nexuw 7
-				float newH = MinWDevice / Config.screenDPI;
+				float newH = deviceWidth / Config.screenDPI;
 				if(newH > 5.5f){
 					Config.Tablette = true;
 				}else if(newH >= 4f){
 					Config.MiniTablette = true;
 				}
-			}else if(MinWDevice < 700){
+			}else if(deviceWidth < 700){
 				Config.Mini = true;
 			}
 			
@@ -53,22 +53,22 @@ public class StartUp : MonoBehaviour {
 			
 			// Example: 1920x1080 gives 1920 / 1080 ≈ 1.78, not above 1.82, so FictifHeight is
 			// rescaled and FictifWidth is kept.
-			float ratioMaxMin = (float)MinWDevice / (float)MaxWDevice;
+			float ratioMaxMin = (float)deviceWidth / (float)deviceHeight;
 
 
 			// Must run before FictifWidth is changed below, so it uses the unadjusted width.
-			Config.WidthRealRatio = MinWDevice / Config.FictifWidth;
+			Config.WidthRealRatio = deviceWidth / Config.FictifWidth;
 			
 			if(ratioMaxMin > (1.82f)){
-				Config.FictifWidth = Config.FictifHeight * MinWDevice / MaxWDevice;
+				Config.FictifWidth = Config.FictifHeight * deviceWidth / deviceHeight;
 			}else{
-				Config.FictifHeight = Config.FictifWidth * MaxWDevice / MinWDevice;
+				Config.FictifHeight = Config.FictifWidth * deviceHeight / deviceWidth;
 			}
 			
 			
-			Config.WidthRatio = MinWDevice/ Config.FictifWidth;
-			Config.HeightRatio = MaxWDevice/ Config.FictifHeight;
-			Config.HeightRealRatio = MaxWDevice/ 480f;
+			Config.WidthRatio = deviceWidth/ Config.FictifWidth;
+			Config.HeightRatio = deviceHeight/ Config.FictifHeight;
+			Config.HeightRealRatio = deviceHeight/ 480f;
 			
 			InitMissions.setAllMissions();
 			
@@ -104,11 +104,9 @@ public class StartUp : MonoBehaviour {
 			}
 			
 			
-			int pad = PlayerPrefs.GetInt("pad", 1);
-			Config.PadMode = pad;
+			Config.PadMode = PlayerPrefs.GetInt("pad", 1);
 			
-			int quality = PlayerPrefs.GetInt("quality", 0);
-			Config.Quality = quality;
+			Config.Quality = PlayerPrefs.GetInt("quality", 0);
 			
 			int muteall = PlayerPrefs.GetInt("muteall", 0);
 			if(muteall == 0){

@@ -9,7 +9,7 @@ public class changeFod : MonoBehaviour {
 	
 		// On each enable, this sets the main camera's FlareLayer to enabl. It needs a main camera
 		// that has a FlareLayer.
-		Behaviour flc = UnityEngine.Camera.main.GetComponent ("FlareLayer")as Behaviour;
+		Behaviour flc = Camera.main.GetComponent ("FlareLayer")as Behaviour;
 			flc.enabled = enabl;
 	
 	
