@@ -3,7 +3,7 @@ using Xunit;
 
 public class CargoTests
 {
-	// J13: mission 5 with car 3: cargo placed, barrels lost once each, all lost fails, base rates by barrels left
+	// mission 5 with car 3: cargo placed, barrels lost once each, all lost fails, base rates by barrels left
 	[Theory]
 	[InlineData(0, 3)]
 	[InlineData(1, 2)]
@@ -52,7 +52,7 @@ public class CargoTests
 		Assert.Equal(Config.STEP_INIT, Config.MissionStep);
 	}
 
-	// J14: mission 1: tie the broken car, collect stars, tow it to the base
+	// mission 1: tie the broken car, collect stars, tow it to the base
 	[Theory]
 	[InlineData(2, 3)]
 	[InlineData(1, 2)]

@@ -26,7 +26,7 @@ public class ChaseTests
 	}
 	static GameObject Won => GameObject.Find("WinBox").GetComponent<WinGui>().box;
 
-	// J12: mission 2: radar flash, siren, bonus star once, arrest by contact, damage, smoke, fire, win
+	// mission 2: radar flash, siren, bonus star once, arrest by contact, damage, smoke, fire, win
 	[Fact]
 	public void ChaseFlashesArrestsAndWins()
 	{
@@ -64,7 +64,7 @@ public class ChaseTests
 		Assert.Equal(3, PlayerPrefs.GetInt("mission_2"));
 	}
 
-	// J12: mission 21 (traffic light): no flash, siren at 2 s; the car escaping at its route's end fails; stars by time
+	// mission 21 (traffic light): no flash, siren at 2 s; the car escaping at its route's end fails; stars by time
 	[Fact]
 	public void TrafficLightFailsWhenTheCarEscapes()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class CourseTests
 {
-	// J17: obstacle course (mission 3): stars once each, rating by stars, retry, crash, no finish after a crash
+	// obstacle course (mission 3): stars once each, rating by stars, retry, crash, no finish after a crash
 	[Fact]
 	public void ObstacleCourseRatesAndCrashes()
 	{
@@ -40,7 +40,7 @@ public class CourseTests
 		Assert.False(GameObject.Find("WinBox").transform.Find("Box").gameObject.activeSelf);
 	}
 
-	// J18: follow your friend (mission 18): a star counts once, the finish rates and wins
+	// follow your friend (mission 18): a star counts once, the finish rates and wins
 	[Fact]
 	public void FollowRatesAndWins()
 	{

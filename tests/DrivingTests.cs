@@ -3,7 +3,7 @@ using Xunit;
 
 public class DrivingTests
 {
-	// J6: refuel
+	// refuel
 	[Fact]
 	public void RefuelShowsTheBoxThenDrivesOn()
 	{
@@ -26,7 +26,7 @@ public class DrivingTests
 		Assert.Equal(1, car.motorInput);
 	}
 
-	// J7: garage message after 600 s of play, shown once; OK and Cancel
+	// garage message after 600 s of play, shown once; OK and Cancel
 	[Fact]
 	public void GarageMessageAfterTenMinutes()
 	{
@@ -45,7 +45,7 @@ public class DrivingTests
 		Assert.Contains(GoogleAnalytics.Events, e => e.Contains("Select Cancel"));
 	}
 
-	// J8: garage analytics numbered, exit event only without actions
+	// garage analytics numbered, exit event only without actions
 	[Fact]
 	public void GarageAnalyticsNumbersActions()
 	{
@@ -63,7 +63,7 @@ public class DrivingTests
 			a + "Action Number Step3 |  Change Color Car Number 2 | 0" }, GoogleAnalytics.Events);
 	}
 
-	// J19: water fails in steps 1 and 5 only, for a TopWater collider on layer 8
+	// water fails in steps 1 and 5 only, for a TopWater collider on layer 8
 	[Fact]
 	public void WaterFailsOnlyWhileDriving()
 	{
@@ -98,7 +98,7 @@ public class DrivingTests
 		Assert.Equal(Config.STEP_LOADING_MISSION, Config.Step);
 	}
 
-	// J20: throttle, braking, steering, first throttle, siren, map, view
+	// throttle, braking, steering, first throttle, siren, map, view
 	[Fact]
 	public void InputDrivesTheCar()
 	{
@@ -161,7 +161,7 @@ public class DrivingTests
 		Assert.Equal(p.z - 8, cam.position.z, 1);
 	}
 
-	// J20: nothing moves outside steps 1 and 5
+	// nothing moves outside steps 1 and 5
 	[Fact]
 	public void ControlsIdleOutsideDriving()
 	{

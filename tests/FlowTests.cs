@@ -6,7 +6,7 @@ public class FlowTests
 {
 	static StartMission Marker(int id) => GameObject.Find("Mission" + id).GetComponent<StartMission>();
 
-	// J3: free roam and spawn
+	// free roam and spawn
 	[Fact]
 	public void StartSpawnsAtNearestMarker()
 	{
@@ -24,7 +24,7 @@ public class FlowTests
 		Assert.Equal(m.spawno.position, p.position);
 	}
 
-	// J4: enter and launch a mission
+	// enter and launch a mission
 	[Fact]
 	public void EnterAndLaunchMission13()
 	{
@@ -55,7 +55,7 @@ public class FlowTests
 		Assert.Equal((s.SpawnStart.position, 30f, 20f), (p.transform.position, p.GetComponent<CarControl>().maxSpeed, Camera.main.GetComponent<CameraMove>().AngleDefault));
 	}
 
-	// J4: cargo missions need a pickup
+	// cargo missions need a pickup
 	[Fact]
 	public void CargoRefusedWithoutPickup()
 	{
@@ -71,7 +71,7 @@ public class FlowTests
 		Assert.False(g.activeSelf || GameScene.Hud.limitShown);
 	}
 
-	// J5: win, lose, retry, end, abort
+	// win, lose, retry, end, abort
 	[Fact]
 	public void WinLoseRetryEndAbort()
 	{

@@ -10,7 +10,7 @@ public class RaceTests
 		for (int i = from; i < from + n; i++) Host.Trigger(race.GetComponentsInChildren<Collider>()[i % 3], ai.GetComponentInChildren<Collider>());
 	}
 
-	// J11: race against three AI cars, mission 6 over two laps.
+	// race against three AI cars, mission 6 over two laps.
 	[Fact]
 	public void RaceAgainstAICars()
 	{
@@ -76,7 +76,7 @@ public class RaceTests
 		Assert.Equal("Your are the last", GameObject.Find("LostBox").GetComponent<LostGui>().reasonText.text);
 	}
 
-	// J11/J12: AIMain drives its CarControl along the AIChecks chain and stops where it ends.
+	// AIMain drives its CarControl along the AIChecks chain and stops where it ends.
 	[Fact]
 	public void AIDrivesAlongItsChecks()
 	{
@@ -105,7 +105,7 @@ public class RaceTests
 		Assert.Equal(new[] { 0f, 1 }, new[] { cc.motorInput, cc.brakeInput });
 	}
 
-	// J24: waypoint paths in a bare scene.
+	// waypoint paths in a bare scene.
 	[Fact]
 	public void WaypointPaths()
 	{

@@ -19,7 +19,7 @@ public class RescueTests
 		return b;
 	}
 
-	// J15: hiker rescue, mission 12
+	// hiker rescue, mission 12
 	[Fact]
 	public void HikerRescue()
 	{
@@ -61,7 +61,7 @@ public class RescueTests
 		Assert.Equal(3, PlayerPrefs.GetInt("mission_12"));
 	}
 
-	// J16: timed call-out (mission 17: opt1 30, star3 2): time out, retry with opt2 1, stop near the beacon, fewer stars when late
+	// timed call-out (mission 17: opt1 30, star3 2): time out, retry with opt2 1, stop near the beacon, fewer stars when late
 	[Fact]
 	public void TimedCallOut()
 	{
@@ -103,7 +103,7 @@ public class RescueTests
 		Assert.Equal(2, Config.winNbStar);
 	}
 
-	// J23: the passenger alone beside the player's car in free roam
+	// the passenger alone beside the player's car in free roam
 	[Fact]
 	public void Passenger()
 	{

@@ -12,7 +12,7 @@ public class SlalomTests
 		return GameObject.Find("M" + id + "-prefab").transform.Find("Mission");
 	}
 
-	// J9: slalom 13 from the start, clean and fast: checkpoints in turn, finish warning, 3 stars, win box.
+	// slalom 13 from the start, clean and fast: checkpoints in turn, finish warning, 3 stars, win box.
 	[Fact]
 	public void SlalomIsWonCheckpointByCheckpoint()
 	{
@@ -44,7 +44,7 @@ public class SlalomTests
 		Assert.Equal(3, PlayerPrefs.GetInt("mission_13"));
 	}
 
-	// J9 rules (mission 22, checks that stay visible): order and step guards, touches, paused stopwatch, stars on the rounded time.
+	// Slalom rules (mission 22, checks that stay visible): order and step guards, touches, paused stopwatch, stars on the rounded time.
 	[Fact]
 	public void SlalomGuardsTouchesAndStars()
 	{
@@ -87,7 +87,7 @@ public class SlalomTests
 		Assert.Equal("45.1", Config.winScore);
 	}
 
-	// J10: speed trap 4: bounds shown, bar and colours follow the speed, right speed moves on, wrong speed fails.
+	// speed trap 4: bounds shown, bar and colours follow the speed, right speed moves on, wrong speed fails.
 	[Fact]
 	public void SpeedTrapFollowsTheSpeed()
 	{

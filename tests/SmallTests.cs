@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J26: small behaviours, each on a bare scene.
+// small behaviours, each on a bare scene.
 public class SmallTests
 {
 	static T Make<T>(string name = "obj") where T : Component

@@ -12,7 +12,7 @@ public class StartTests
 		return s;
 	}
 
-	// J1: start the game
+	// start the game
 	[Fact]
 	public void StartReadsPrefsAndMakesServicesOnce()
 	{
@@ -37,7 +37,7 @@ public class StartTests
 		}
 	}
 
-	// J1: screen classes at their bounds
+	// screen classes at their bounds
 	[Theory]
 	[InlineData(1320, 800, 240, "MT")]
 	[InlineData(1280, 720, 320, "MT")]
@@ -53,7 +53,7 @@ public class StartTests
 		Assert.Equal(c, (Config.Tablette ? "T" : "") + (Config.MiniTablette ? "MT" : "") + (Config.Mini ? "M" : ""));
 	}
 
-	// J2: mission catalogue
+	// mission catalogue
 	[Fact]
 	public void CatalogueRefillsTheSameList()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class VisualsTests
 {
-	// J21: garage car follows COLORCAR live; other cars take the saved "color-car1" colour, black when none
+	// garage car follows COLORCAR live; other cars take the saved "color-car1" colour, black when none
 	[Fact]
 	public void CarColourGarageLiveOthersSaved()
 	{
@@ -27,7 +27,7 @@ public class VisualsTests
 		Assert.Equal(Color.red, c[2].rend.material.color);
 	}
 
-	// J22: rain dims and fogs; fixico.fix reaches the scene's fixWeather; changeFod sets the flare layer on each enable
+	// rain dims and fogs; fixico.fix reaches the scene's fixWeather; changeFod sets the flare layer on each enable
 	[Fact]
 	public void WeatherRainFixAndFlare()
 	{
@@ -59,7 +59,7 @@ public class VisualsTests
 		Assert.True(flare.enabled);
 	}
 
-	// J25: wheel meshes on the ground (full drop without), steering, spin, skidmarks then smoke, x6, impact once, drag
+	// wheel meshes on the ground (full drop without), steering, spin, skidmarks then smoke, x6, impact once, drag
 	[Fact]
 	public void CarVisualsWheelsSlipAndContacts()
 	{
