@@ -28,7 +28,7 @@ public class ManBrain : MonoBehaviour {
 	public AudioSource audioDeath;
 	
 	private Transform thisTransform;
-	private Transform myHeli;
+	private Transform myCar;
 	private Param2Point myParam2Point;
 	private Transform ladderCheck;
 	
@@ -58,8 +58,8 @@ public class ManBrain : MonoBehaviour {
 		thisTransform = transform;
 		myParam2Point = new Param2Point();
 
-		myHeli = GameObject.Find("Player").transform;
-		ladderCheck = myHeli;
+		myCar = GameObject.Find("Player").transform;
+		ladderCheck = myCar;
 		nbRandom = 1;
 		audio.volume = 0.7f;
 	}
@@ -113,10 +113,10 @@ public class ManBrain : MonoBehaviour {
 		}
 		myAnim.Play("walking");
 		
-		// Places the man 1.5 units to the helicopter's right and 0.8 units below its pivot, facing
+		// Places the man 1.5 units to the car's right and 0.8 units below its pivot, facing
 		// 130 degrees off its heading.
-		thisTransform.eulerAngles = myHeli.eulerAngles + Vector3.up * 130;
-		thisTransform.position = myHeli.position + myHeli.right*1.5f-myHeli.up*0.8f;
+		thisTransform.eulerAngles = myCar.eulerAngles + Vector3.up * 130;
+		thisTransform.position = myCar.position + myCar.right*1.5f-myCar.up*0.8f;
 	}
 	/// <summary>
 	/// Returns true once the heading is within 4 degrees of ladderCheck's heading. The angle is
@@ -150,7 +150,7 @@ public class ManBrain : MonoBehaviour {
 		}
 
 		// GET GOAL
-		vGoal = myHeli.position - myHeli.forward * 0.45f;
+		vGoal = myCar.position - myCar.forward * 0.45f;
 		
 		switch(stepAnim)
 		{
@@ -219,8 +219,8 @@ public class ManBrain : MonoBehaviour {
 			break;
 		// GO TO TRUCK
 		case 11:
-			valueParam = moveGo(myHeli.position + myHeli.right*4.0f);
-			Debug.DrawLine(myHeli.position, myHeli.position + myHeli.right*4.0f);
+			valueParam = moveGo(myCar.position + myCar.right*4.0f);
+			Debug.DrawLine(myCar.position, myCar.position + myCar.right*4.0f);
 		
 			if(valueParam<1.0f)
 			{
